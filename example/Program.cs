@@ -18,8 +18,7 @@ do
 	else if (line != "")
 		(line == "EventTrampoline" ? scene.trampoline : scene.managers).SendMessage(line);
 	FrameLoop.Run();
-	GameObject[] panels = { gui.UIHomeScreen, gui.UIGameplay, gui.UIGameMenu, gui.UIPauseScreen, gui.UILevelFailed };
-	Console.WriteLine(GameManager.instance.gameState + " | " + string.Join(" ", panels.Where(panel => panel.activeSelf).Select(panel => panel.name))
+	Console.WriteLine(GameManager.instance.gameState + " | " + string.Join(" ", scene.panels.Where(panel => panel.activeSelf).Select(panel => panel.name))
 		+ " | score/front/back " + gui.text_Score_Gameplay.text + "/" + gui.text_FrontFlip_Gameplay.text + "/" + gui.text_BackFlip_Gameplay.text
 		+ " | failed " + gui.text_Score_LevelFailed.text + "/" + gui.text_FrontFlip_LevelFailed.text + "/" + gui.text_BackFlip_LevelFailed.text
 		+ " | hints " + (gui.text_Left_Gameplay.gameObject.activeSelf ? "shown" : "hidden")

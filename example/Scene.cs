@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,6 +8,7 @@ public class Scene
 {
 	public GameObject managers, player, trampoline;
 	public GUIManager gui;
+	public List<GameObject> panels = new List<GameObject>();
 
 	public static Scene Load()
 	{
@@ -41,6 +43,7 @@ public class Scene
 				GameObject panel = new GameObject(field.Name);
 				panel.SetActive(field.Name == "UIHomeScreen");
 				field.SetValue(gui, panel);
+				scene.panels.Add(panel);
 			}
 		}
 		gui.BG_Sprite = new Sprite();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One class: its tests run one at a time, as they share the engine and PlayerPrefs.
+// One class: the tests share the engine, so they run one at a time.
 public class GameTests
 {
 	Scene scene;
@@ -32,7 +32,7 @@ public class GameTests
 
 	void AssertShown(GameObject panel)
 	{
-		foreach (GameObject each in new[] { gui.UIHomeScreen, gui.UIGameplay, gui.UIGameMenu, gui.UIPauseScreen, gui.UILevelFailed })
+		foreach (GameObject each in scene.panels)
 			Assert.Equal(each == panel, each.activeSelf);
 	}
 
@@ -91,6 +91,18 @@ public class GameTests
 		Assert.Equal(frontFlips, player.total_FrontFlips);
 		Assert.Equal(backFlips, player.total_BackFlips);
 		Assert.Equal("100", gui.text_Score_Gameplay.text);
+		Assert.Equal(frontFlips + "" + backFlips, gui.text_FrontFlip_Gameplay.text + gui.text_BackFlip_Gameplay.text);
+	}
+
+	[Fact]
+	public void AfterRestartTheFirstFlipNeedsAFullTurn()
+	{
+		Press("Button_Play_HomeScreen");
+		scene.player.transform.eulerAngles = new Vector3 { z = 120 };
+		FrameLoop.Run();
+		Press("Restart");
+		Press("Button_Right_Down", 180);
+		Assert.Equal(0, player.total_FrontFlips);
 	}
 
 	[Theory]
@@ -115,6 +127,22 @@ public class GameTests
 		AssertShown(upright ? gui.UIGameplay : gui.UILevelFailed);
 		if (!upright)
 			Assert.Equal("100 0 1", gui.text_Score_LevelFailed.text + " " + gui.text_FrontFlip_LevelFailed.text + " " + gui.text_BackFlip_LevelFailed.text);
+	}
+
+	[Fact]
+	public void TheBestScoreAndNightModeLastToTheNextRun()
+	{
+		Press("Button_Play_HomeScreen");
+		Press("Button_Left_Down", 226);
+		scene.Land();
+		FrameLoop.Run(60);
+		Press("Restart");
+		scene.player.transform.eulerAngles = new Vector3 { z = 90 };
+		scene.Land();
+		Press("Button_Night_Mode", 60);
+		gui = Load().gui;
+		Assert.Equal(100, gui.highest_Score);
+		Assert.Equal(1, gui.night_val);
 	}
 
 	[Fact]

@@ -28,7 +28,7 @@ public class GUIManager : MonoBehaviour
 	{
 
 		instance = this;
-		
+		LoadAllData();
 	}
 	
 	// Update is called once per frame
@@ -57,6 +57,7 @@ public class GUIManager : MonoBehaviour
 	{
 		
 		night_val = (night_val ==1)?0:1; 
+		SaveAllData();
 	
 	}
 	
@@ -161,6 +162,7 @@ public class GUIManager : MonoBehaviour
 		player.GetComponent<PlayerController>().total_FrontFlips = 0;
 		player.GetComponent<PlayerController>().total_BackFlips = 0;
 		player.GetComponent<PlayerController>().WindupRotation = 0;
+		player.GetComponent<PlayerController>().currentRotation = player.transform.eulerAngles.z;
 		
 		
 		
@@ -210,6 +212,9 @@ public class GUIManager : MonoBehaviour
 		text_FrontFlip_LevelFailed.text = "" + PlayerController.instance.total_FrontFlips;
 		text_BackFlip_LevelFailed.text = "" + PlayerController.instance.total_BackFlips;
 		
+		if(PlayerController.instance.score > highest_Score)
+			highest_Score = PlayerController.instance.score;
+		SaveAllData();
 	}
 	
 	
@@ -224,14 +229,16 @@ public class GUIManager : MonoBehaviour
 	
 	public void SaveAllData ()
 	{
-		
-	
+		PlayerPrefs.SetInt("HighestScore",highest_Score);
+		PlayerPrefs.SetInt("Sound",sound_val);
+		PlayerPrefs.SetInt("Night",night_val);
 	}
 	
 	public void LoadAllData ()
 	{
-		
-	
+		highest_Score = PlayerPrefs.GetInt("HighestScore");
+		sound_val = PlayerPrefs.GetInt("Sound");
+		night_val = PlayerPrefs.GetInt("Night");
 	}
 	
 	

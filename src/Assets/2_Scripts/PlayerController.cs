@@ -16,7 +16,7 @@ public class PlayerController : MonoBehaviour
 
 	private float flips;
 	private float deltaRotation;
-	private float currentRotation;
+	public  float currentRotation;
 	public  float WindupRotation;
 
 	public	bool	isDown_Right;
@@ -72,6 +72,7 @@ public class PlayerController : MonoBehaviour
 				score += 100;
 				
 				GUIManager.instance.text_Score_Gameplay.text = ""+score;
+				GUIManager.instance.text_FrontFlip_Gameplay.text = ""+total_FrontFlips;
 				
 			}
 			
@@ -95,6 +96,7 @@ public class PlayerController : MonoBehaviour
 				score += 100;
 				
 				GUIManager.instance.text_Score_Gameplay.text = ""+score;
+				GUIManager.instance.text_BackFlip_Gameplay.text = ""+total_BackFlips;
 				
 				
 			}
