@@ -46,7 +46,6 @@ public class Scene
 				scene.panels.Add(panel);
 			}
 		}
-		gui.BG_Sprite = new Sprite();
 		gui.sound_button = new GameObject("Sound_Button").AddComponent<Button>();
 		Text label = new GameObject("Sound_Label").AddComponent<Text>();
 		label.text = "Sound on";
@@ -56,9 +55,10 @@ public class Scene
 		return scene;
 	}
 
-	// What Unity's physics sends when the player comes down on the trampoline.
+	// What Unity's physics sends when the awake player comes down on the trampoline.
 	public void Land()
 	{
-		player.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = trampoline });
+		if (!player.GetComponent<Rigidbody2D>().IsSleeping())
+			player.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = trampoline });
 	}
 }

@@ -1,5 +1,5 @@
-// A plain stand-in for the Unity engine, with only the members that the scripts, the example and the
-// tests call. No rendering, physics or audio output: whoever runs FrameLoop sends the collisions.
+// A plain stand-in for Unity: only the members that the scripts, example and tests call. No rendering,
+// physics or sound: whoever runs FrameLoop sends the collisions.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -74,9 +74,6 @@ public class GameTests
 		Assert.Equal(358, Angle());
 		Press("Button_Right_Up");
 		Assert.Equal(0, animator.GetInteger("State"));
-		Press("Display_PauseScreen");
-		Press("Button_Left_Down");
-		Assert.Equal(358, Angle());
 	}
 
 	[Theory]
@@ -182,6 +179,10 @@ public class GameTests
 	{
 		Press("Button_Play_HomeScreen");
 		Press("Display_PauseScreen");
+		scene.player.transform.eulerAngles = new Vector3 { z = 90 };
+		scene.Land();
+		Press("Button_Left_Down", 60);
+		Assert.Equal(90, Angle());
 		AssertShown(gui.UIPauseScreen);
 		Press("Display_HomeScreen");
 		AssertShown(gui.UIHomeScreen);

@@ -194,7 +194,7 @@ public class GUIManager : MonoBehaviour
 		UIPauseScreen.SetActive(true);
 		UILevelFailed.SetActive(false);
 		UIGameMenu.SetActive(false);
-		
+		player.GetComponent<Rigidbody2D>().Sleep();
 	}
 	
 	public void Display_LevelFailed ()
