@@ -175,12 +175,12 @@ public class PlayerController : MonoBehaviour
 			
 			GameManager.instance.gameState = GameManager.GameState.LevelFailed;
 			
-			Invoke("X",1);
+			Invoke("Display_LevelFailed",1);
 			
 		}
 	}
 	
-	void X()
+	void Display_LevelFailed()
 	{
 		GUIManager.instance.Display_LevelFailed();
 	}
